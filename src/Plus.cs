@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class Plus : twoArg
+{
+	public override float getVal ()
+	{
+		return get1 () + get2();
+	}
+}
