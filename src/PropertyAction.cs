@@ -18,8 +18,15 @@ public class PropertyAction : ActionBase
 	public override void OnMsg(string msg)
 	{
 		if (canDoAction (msg)) {
+			object v = type == SetType.INT ? int.Parse (value) : type == SetType.FLOAT ? float.Parse (value) : (object)value;
 			foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>()) {
-				int a = 0;
+				var field = b.GetType ().GetField (propertyName);
+				var property = b.GetType ().GetProperty (propertyName);
+				if (field != null) {
+					field.SetValue (b, v);
+				} else if (property != null) {
+					property.SetValue (b, v);
+				}
 			}
 		}
 	}

@@ -6,8 +6,10 @@ public class obstacle : MonoBehaviour {
 
 	void Start () {
         
-            // Static registry; this class never removes entries, and the list outlives a scene
-            // load.
+            // Static registry, emptied by its clear callback before a scene load.
+            if (!global.instance.clears.ContainsKey("obstacle")) {
+                global.instance.clears["obstacle"] = () => obstacles.Clear();
+            }
             obstacles.Add(this.gameObject);
 
         GetComponent<Renderer>().enabled = global.instance.displayobstacle;

@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+// The tests share the engine's static state, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty scene, empty preferences and a fixed random seed.
+public abstract class SceneTest {
+    protected SceneTest() {
+        Engine.Clear();
+        PlayerPrefs.DeleteAll();
+        Random.InitState(1);
+    }
+
+    protected static T Add<T>(string name = "object", GameObject parent = null) where T : Component {
+        GameObject g = new GameObject(name);
+        if (parent != null) {
+            g.transform.parent = parent.transform;
+        }
+        return g.AddComponent<T>();
+    }
+
+    protected static void Steps(int frames) {
+        for (int i = 0; i < frames; i++) {
+            Engine.Step();
+        }
+    }
+}
