@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -24,5 +25,22 @@ public abstract class SceneTest {
         for (int i = 0; i < frames; i++) {
             Engine.Step();
         }
+    }
+}
+
+// Keeps the messages its object receives.
+public class Recorder : ActionBase {
+    public List<string> got = new List<string>();
+
+    public override void OnMsg(string msg) {
+        got.Add(msg);
+    }
+
+    void Ping(object arg) {
+        got.Add("Ping:" + (arg is Object o ? o.name : arg));
+    }
+
+    void Toggle(bool value) {
+        got.Add("Toggle:" + value);
     }
 }
