@@ -31,6 +31,7 @@ namespace UnityEngine {
         public Vector3 velocity;
         public float mass = 1;
         public bool useGravity = true;
+        public float drag;
 
         // A force over one physics step.
         public void AddForce(Vector3 force) {
@@ -83,7 +84,7 @@ namespace UnityEngine {
             return axis == 0 ? v.x : axis == 1 ? v.y : v.z;
         }
 
-        // Gravity, motion, resting on what a body comes down onto, then OnCollisionEnter once per new contact.
+        // Gravity, drag, motion, resting on what a body comes down onto, then OnCollisionEnter once per new contact.
         internal static void Simulate(float step) {
             List<BoxCollider> colliders = Colliders().ToList();
             List<Rigidbody> bodies = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList();
@@ -91,6 +92,7 @@ namespace UnityEngine {
                 if (body.useGravity) {
                     body.velocity += new Vector3(0, -9.81f, 0) * step;
                 }
+                body.velocity *= Math.Max(0, 1 - body.drag * step);
                 BoxCollider own = body.GetComponent<BoxCollider>();
                 float bottom = own != null ? own.Min.y : body.transform.position.y;
                 body.transform.position += body.velocity * step;
