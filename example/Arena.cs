@@ -124,10 +124,14 @@ public class Arena {
         arena.Board = arena.Player.billbordUI;
         arena.GameOver = arena.Player.gameOverUI;
         Place(Make("playerPosition"), 0, 0.5f, -4);
+        MakeCamera().gameObject.AddComponent<CameraController>();
+        return arena;
+    }
+
+    // Above the arena's near side, looking down at 45 degrees.
+    public static Camera MakeCamera() {
         GameObject camera = Place(Make("camera"), 0, 14, -14);
         camera.transform.rotation = Quaternion.Euler(45, 0, 0);
-        camera.AddComponent<Camera>();
-        camera.AddComponent<CameraController>();
-        return arena;
+        return camera.AddComponent<Camera>();
     }
 }

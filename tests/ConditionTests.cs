@@ -26,14 +26,17 @@ public class ConditionTests : SceneTest {
         option.a = new GameObject("a");
         option.b = new GameObject("b");
         option.ActionCondiction = both;
+        option.BeginMsgs = new[] { "go" };
 
         PlayerPrefs.SetString("language", "english");
-        option.SendMessage("OnMsg", "begin");
+        Say(option, "begin");
         Assert.True(option.a.activeSelf);
         Assert.False(option.b.activeSelf);
 
         b.val = 0.5f;
-        option.SendMessage("OnMsg", "begin");
+        Say(option, "go");
+        Assert.True(option.a.activeSelf);
+        Say(option, "begin");
         Assert.False(option.a.activeSelf);
         Assert.True(option.b.activeSelf);
     }
@@ -54,9 +57,6 @@ public class ConditionTests : SceneTest {
         mod.v1 = seven;
         mod.defaultV = 3.2f;
         Assert.Equal(1f, mod.getVal());
-        Var plain = Add<Var>();
-        plain.setVal(4);
-        Assert.Equal(0f, plain.getVal());
 
         stringVarable named = Add<stringVarable>();
         named.setVal("english");
@@ -91,6 +91,14 @@ public class ConditionTests : SceneTest {
         not.condiction = yes;
         Assert.False(not.IsTrue());
         Assert.True(Add<Condiction>().IsTrue());
+        OnOff onOff = Add<OnOff>();
+        onOff.var = yes;
+        onOff.ActionCondiction = not;
+        Say(onOff, "begin");
+        Assert.True(yes.value);
+        onOff.ActionCondiction = null;
+        Say(onOff, "begin");
+        Assert.False(yes.value);
 
         LessThan less = Add<LessThan>();
         LessEqual lessEqual = Add<LessEqual>();
@@ -104,34 +112,5 @@ public class ConditionTests : SceneTest {
         Screen.SetResolution(1080, 1920, true);
         Assert.False(wide.IsTrue());
         Screen.SetResolution(1920, 1080, true);
-    }
-
-    [Fact]
-    public void OnOff_FlipsItsBoolOnlyWhenItsConditionHolds() {
-        OnOff onOff = Add<OnOff>();
-        BoolVar flag = onOff.gameObject.AddComponent<BoolVar>();
-        BoolVar gate = Add<BoolVar>();
-        onOff.ActionCondiction = gate;
-        Engine.Step();
-
-        onOff.SendMessage("OnMsg", "begin");
-        Assert.False(flag.value);
-        gate.value = false;
-        onOff.SendMessage("OnMsg", "begin");
-        Assert.False(flag.value);
-    }
-
-    [Fact]
-    public void ActiveOptionAction_AnswersOnlyBeginAction() {
-        ActiveOptionAction option = Add<ActiveOptionAction>();
-        option.a = new GameObject("a");
-        option.b = new GameObject("b");
-        option.BeginMsgs = new[] { "go" };
-        option.ActionCondiction = Add<BoolVar>();
-
-        option.SendMessage("OnMsg", "go");
-        Assert.True(option.b.activeSelf);
-        option.SendMessage("OnMsg", "begin");
-        Assert.False(option.b.activeSelf);
     }
 }

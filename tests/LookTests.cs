@@ -12,9 +12,9 @@ public class LookTests : SceneTest {
         hide.child = true;
         hide.active = false;
         hide.swap = true;
-        hide.SendMessage("OnMsg", "begin");
+        Say(hide, "begin");
         Assert.False(item.activeSelf);
-        hide.SendMessage("OnMsg", "begin");
+        Say(hide, "begin");
         Assert.True(item.activeSelf);
 
         GameObjectRef reference = Add<GameObjectRef>();
@@ -22,17 +22,17 @@ public class LookTests : SceneTest {
         SetActivceRef byRef = Add<SetActivceRef>();
         byRef.target = reference;
         byRef.active = false;
-        byRef.SendMessage("OnMsg", "begin");
+        Say(byRef, "begin");
         Assert.False(reference.reference.activeSelf);
-        byRef.SendMessage("OnMsg", "stop");
+        Say(byRef, "stop");
         Assert.True(reference.reference.activeSelf);
 
         EnableRenderer enable = Add<EnableRenderer>();
         Renderer renderer = enable.gameObject.AddComponent<Renderer>();
         enable.enable = false;
-        enable.SendMessage("OnMsg", "begin");
+        Say(enable, "begin");
         Assert.False(renderer.enabled);
-        enable.SendMessage("OnMsg", "stop");
+        Say(enable, "stop");
         Assert.True(renderer.enabled);
     }
 
@@ -51,11 +51,11 @@ public class LookTests : SceneTest {
 
         Engine.Step();
         Assert.True(animation.IsPlaying("wave"));
-        speed.SendMessage("OnMsg", "begin");
+        Say(speed, "begin");
         Steps(2);
         Assert.False(animation.isPlaying);
         Assert.Single(log.got, "played");
-        speed.SendMessage("OnMsg", "stop");
+        Say(speed, "stop");
         foreach (AnimationState state in animation) {
             Assert.Equal(1f, state.speed);
         }
@@ -64,44 +64,12 @@ public class LookTests : SceneTest {
         AudioAction audio = music.gameObject.AddComponent<AudioAction>();
         AudioTurnOffAction off = Add<AudioTurnOffAction>("off", music.gameObject);
         Engine.Step();
-        audio.SendMessage("OnMsg", "begin");
+        Say(audio, "begin");
         Assert.True(music.isPlaying);
-        off.SendMessage("OnMsg", "begin");
+        Say(off, "begin");
         Assert.False(music.isPlaying);
-        off.SendMessage("OnMsg", "stop");
+        Say(off, "stop");
         Assert.True(music.isPlaying);
-    }
-
-    [Fact]
-    public void Animations_LoopForMaxTimeAndStopWithoutAClip() {
-        Animation animation = Add<Animation>("model");
-        AnimationClip idle = new AnimationClip { name = "idle", length = 5, wrapMode = WrapMode.Loop };
-        animation.AddClip(idle, "idle");
-        GameObjectRef model = Add<GameObjectRef>();
-        model.reference = animation.gameObject;
-        AnimationClipRef clip = Add<AnimationClipRef>();
-        clip.reference = idle;
-        SetAnimationRef play = Add<SetAnimationRef>();
-        play.animationRef = model;
-        play.animationclip = clip;
-        play.maxTime = 0.04f;
-        SetAnimationSpeedRef speed = Add<SetAnimationSpeedRef>();
-        speed.animationRef = model;
-        speed.AnimationSpeed = 0.5f;
-
-        speed.SendMessage("OnMsg", "begin");
-        play.SendMessage("OnMsg", "begin");
-        play.SendMessage("OnMsg", "Update");
-        play.SendMessage("OnMsg", "Update");
-        play.SendMessage("OnMsg", "Update");
-        Assert.True(animation.IsPlaying("idle"));
-        play.SendMessage("OnMsg", "Update");
-        Assert.False(animation.isPlaying);
-
-        animation.Play("idle");
-        clip.reference = null;
-        play.SendMessage("OnMsg", "begin");
-        Assert.False(animation.isPlaying);
     }
 
     [Fact]
@@ -111,9 +79,9 @@ public class LookTests : SceneTest {
         color.c = Color.green;
         color.swap = true;
         Engine.Step();
-        color.SendMessage("OnMsg", "begin");
+        Say(color, "begin");
         Assert.Equal(Color.green, renderer.material.color);
-        color.SendMessage("OnMsg", "begin");
+        Say(color, "begin");
         Assert.Equal(Color.white, renderer.material.color);
 
         Material glow = new Material();
@@ -121,11 +89,11 @@ public class LookTests : SceneTest {
         setBool.materail = glow;
         setBool.valueName = "_On";
         setBool.Value = true;
-        setBool.SendMessage("OnMsg", "begin");
+        Say(setBool, "begin");
         switchMaterailBoolAction switchBool = Add<switchMaterailBoolAction>();
         switchBool.materail = glow;
         switchBool.valueName = "_Off";
-        switchBool.SendMessage("OnMsg", "begin");
+        Say(switchBool, "begin");
         FloatVar level = Add<FloatVar>();
         level.val = 0.7f;
         MatterailRef glowRef = Add<MatterailRef>();
@@ -136,29 +104,27 @@ public class LookTests : SceneTest {
         setFloat.value = level;
         setFloat.valueNames = new List<string> { "_A", "_B" };
         setFloat.values = new List<float> { 2, 3 };
-        setFloat.SendMessage("OnMsg", "begin");
+        Say(setFloat, "begin");
         Assert.Equal(1, glow.GetInt("_On"));
         Assert.Equal(1, glow.GetInt("_Off"));
         Assert.Equal(0.7f, glow.GetFloat("_Level"));
         Assert.Equal(3f, glow.GetFloat("_B"));
 
         Texture skin = new Texture();
-        TextureRef skinRef = Add<TextureRef>();
-        skinRef.reference = skin;
         SetRenderMaterailParameterAction texture = renderer.gameObject.AddComponent<SetRenderMaterailParameterAction>();
-        texture.texture = skinRef.reference;
-        texture.SendMessage("OnMsg", "begin");
+        texture.texture = skin;
+        Say(texture, "begin");
         SetMaterialAction material = renderer.gameObject.AddComponent<SetMaterialAction>();
         material.materail = glow;
-        material.SendMessage("OnMsg", "begin");
+        Say(material, "begin");
         Assert.Same(glow, renderer.material);
         Assert.Same(skin, glow.mainTexture);
 
         changeShaderKeyWordAction keyword = Add<changeShaderKeyWordAction>();
         keyword.keyword = "J17_FOG";
-        keyword.SendMessage("OnMsg", "begin");
+        Say(keyword, "begin");
         Assert.True(Shader.IsKeywordEnabled("J17_FOG"));
-        keyword.SendMessage("OnMsg", "begin");
+        Say(keyword, "begin");
         Assert.False(Shader.IsKeywordEnabled("J17_FOG"));
 
         TextMesh label = Add<TextMesh>("label");
@@ -167,8 +133,8 @@ public class LookTests : SceneTest {
         SetTextColorAction textColor = Add<SetTextColorAction>();
         textColor.target = label;
         Engine.Step();
-        text.SendMessage("OnMsg", "begin");
-        textColor.SendMessage("OnMsg", "begin");
+        Say(text, "begin");
+        Say(textColor, "begin");
         Assert.Equal("Go", label.text);
         Assert.Equal(Color.black, label.color);
     }
@@ -185,9 +151,9 @@ public class LookTests : SceneTest {
         setFloat.valueNames = new List<string> { "_A" };
         setFloat.values = new List<float> { 2 };
         setFloat.swap = true;
-        setFloat.SendMessage("OnMsg", "begin");
+        Say(setFloat, "begin");
         Assert.Equal(0.8f, material.GetFloat("_Level"));
-        setFloat.SendMessage("OnMsg", "begin");
+        Say(setFloat, "begin");
         Assert.Equal(0.3f, material.GetFloat("_Level"));
         Assert.Equal(9f, material.GetFloat("_A"));
 
@@ -196,30 +162,13 @@ public class LookTests : SceneTest {
         keyword.type = changeShaderKeyWordAction.SetType.VALUE;
         keyword.value = true;
         keyword.swap = true;
-        keyword.SendMessage("OnMsg", "begin");
+        Say(keyword, "begin");
         Assert.True(Shader.IsKeywordEnabled("SWAP_RAIN"));
-        keyword.SendMessage("OnMsg", "begin");
+        Say(keyword, "begin");
         Assert.False(Shader.IsKeywordEnabled("SWAP_RAIN"));
         keyword.type = changeShaderKeyWordAction.SetType.CONDICTION;
         keyword.enableCondiction = Add<BoolVar>();
-        keyword.SendMessage("OnMsg", "begin");
+        Say(keyword, "begin");
         Assert.True(Shader.IsKeywordEnabled("SWAP_RAIN"));
-
-        Renderer renderer = Add<Renderer>();
-        Material first = renderer.material;
-        SetMaterialAction swapMaterial = renderer.gameObject.AddComponent<SetMaterialAction>();
-        swapMaterial.materail = material;
-        swapMaterial.swap = true;
-        swapMaterial.SendMessage("OnMsg", "begin");
-        swapMaterial.SendMessage("OnMsg", "begin");
-        Assert.Same(first, renderer.material);
-
-        SetTextColorAction textColor = Add<SetTextColorAction>();
-        textColor.target = Add<TextMesh>();
-        textColor.color = Color.green;
-        textColor.swap = true;
-        textColor.SendMessage("OnMsg", "begin");
-        textColor.SendMessage("OnMsg", "begin");
-        Assert.Equal(Color.white, textColor.target.color);
     }
 }

@@ -27,8 +27,7 @@ public class MessageTests : SceneTest {
         Assert.Equal(new[] { "Ping:hi" }, receiver.got);
         Assert.Equal(new[] { "sent", "begin" }, sendLog.got);
 
-        changer.SendMessage("OnMsg", "begin");
-        changer.SendMessage("OnMsg", "begin");
+        Say(changer, "begin", "begin");
         Assert.Equal(new[] { "Ping:hi", "Toggle:True", "Toggle:False" }, receiver.got);
         Assert.Equal("stop", sendLog.got[2]);
     }
@@ -43,11 +42,9 @@ public class MessageTests : SceneTest {
         BoolVar gate = Add<BoolVar>();
         translate.ActionCondiction = gate;
 
-        translate.SendMessage("OnMsg", "begin");
-        translate.SendMessage("OnMsg", "again");
-        translate.SendMessage("OnMsg", "other");
+        Say(translate, "begin", "again", "other");
         gate.value = false;
-        translate.SendMessage("OnMsg", "begin");
+        Say(translate, "begin");
         Assert.Equal(new[] { "go", "go" }, receiver.got);
     }
 
@@ -61,7 +58,7 @@ public class MessageTests : SceneTest {
         send.brocast = true;
         send.argumentObject = new GameObject("payload");
         Engine.Step();
-        send.SendMessage("OnMsg", "begin");
+        Say(send, "begin");
         Assert.Equal(new[] { "Ping:payload" }, child.got);
 
         send.brocast = false;
@@ -71,7 +68,7 @@ public class MessageTests : SceneTest {
         TextWriter saved = System.Console.Error;
         System.Console.SetError(errors);
         try {
-            send.SendMessage("OnMsg", "begin");
+            Say(send, "begin");
         } finally {
             System.Console.SetError(saved);
         }

@@ -16,8 +16,7 @@ public class PrefsTests : SceneTest {
         switchLangageAction language = Add<switchLangageAction>();
         Engine.Step();
         Assert.Equal("开始", title.text);
-        language.SendMessage("OnMsg", "begin");
-        language.SendMessage("OnMsg", "begin");
+        Say(language, "begin", "begin");
         Engine.Step();
         Assert.Equal("english", PlayerPrefs.GetString("language"));
         Assert.Equal("Start game", title.text);
@@ -28,20 +27,18 @@ public class PrefsTests : SceneTest {
         save.value = "3";
         save.FinishMsg = "saved";
         Recorder log = save.gameObject.AddComponent<Recorder>();
-        save.SendMessage("OnMsg", "begin");
+        Say(save, "begin");
         Assert.Equal(3, PlayerPrefs.GetInt("level"));
         GC collect = log.gameObject.AddComponent<GC>();
         collect.FinishMsg = "collected";
-        collect.SendMessage("OnMsg", "go");
+        Say(collect, "go");
         collect.BeginAction = "go";
-        collect.SendMessage("OnMsg", "go");
+        Say(collect, "go");
         Assert.Equal(new[] { "saved", "begin", "go", "go", "collected" }, log.got);
 
         bool quit = false;
-        System.Action onQuit = () => quit = true;
-        Application.quitting += onQuit;
-        Add<ExitAction>().SendMessage("OnMsg", "begin");
-        Application.quitting -= onQuit;
+        Application.quitting += () => quit = true;
+        Say(Add<ExitAction>(), "begin");
         Assert.True(quit);
 
         stringVarable next = Add<stringVarable>();
@@ -49,7 +46,7 @@ public class PrefsTests : SceneTest {
         loadSceneAction load = Add<loadSceneAction>();
         load.scene = "Menu";
         load.sceneSource = next;
-        load.SendMessage("OnMsg", "begin");
+        Say(load, "begin");
         Assert.Equal("Arena", SceneManager.GetActiveScene().name);
         Assert.Null(GameObject.Find("Start game"));
     }
@@ -61,14 +58,14 @@ public class PrefsTests : SceneTest {
         save.Attributename = "language";
         save.value = "english";
         save.swap = true;
-        save.SendMessage("OnMsg", "begin");
+        Say(save, "begin");
         Assert.Equal("english", PlayerPrefs.GetString("language"));
-        save.SendMessage("OnMsg", "begin");
+        Say(save, "begin");
         Assert.Equal("chinese", PlayerPrefs.GetString("language"));
         save.type = playerPrefsAction.SetType.FLOAT;
         save.Attributename = "volume";
         save.value = "0.5";
-        save.SendMessage("OnMsg", "begin");
+        Say(save, "begin");
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("volume"));
 
         TextMesh sign = Add<TextMesh>("sign", new GameObject("Exit"));
@@ -100,7 +97,7 @@ public class PrefsTests : SceneTest {
         setVolume.propertyName = "val";
         setVolume.value = "0.25";
 
-        actions.SendMessage("OnMsg", "begin");
+        Say(setText, "begin");
         Assert.Equal("Ready", label.text);
         Assert.Equal(0.25f, volume.val);
     }
@@ -110,7 +107,7 @@ public class PrefsTests : SceneTest {
         Benchmark03 tmp = Add<Benchmark03>();
         tmp.NumberOfNPC = 3;
         Engine.Step();
-        List<TextMeshPro> labels = Take<TextMeshPro>();
+        List<TextMeshPro> labels = FindAll<TextMeshPro>("New Game Object");
         Assert.Equal(3, labels.Count);
         Assert.All(labels, l => Assert.Equal("@", l.text));
         Assert.Equal(new Color(1, 1, 0), labels[0].color);
@@ -120,18 +117,9 @@ public class PrefsTests : SceneTest {
         mesh.NumberOfNPC = 2;
         mesh.TheFont = new Font { material = new Material() };
         Engine.Step();
-        List<TextMesh> meshes = Take<TextMesh>();
+        List<TextMesh> meshes = FindAll<TextMesh>("New Game Object");
         Assert.Equal(2, meshes.Count);
         Assert.Same(mesh.TheFont.material, meshes[1].GetComponent<Renderer>().sharedMaterial);
         Assert.Equal(new Color(1, 1, 0), meshes[1].color);
-    }
-
-    // The unnamed objects the benchmark made, each hidden once found.
-    static List<T> Take<T>() {
-        List<T> found = new List<T>();
-        for (GameObject g; (g = GameObject.Find("New Game Object")) != null; g.SetActive(false)) {
-            found.Add(g.GetComponent<T>());
-        }
-        return found;
     }
 }

@@ -5,9 +5,14 @@ using Xunit;
 // The tests share the engine's static state, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from an empty scene, empty preferences and a fixed random seed.
+// Each test starts as after a scene load: registries cleared, an empty scene, empty preferences and a fixed random seed.
 public abstract class SceneTest {
     protected SceneTest() {
+        if (@global.instance != null) {
+            foreach (System.Action clear in @global.instance.clears.Values) {
+                clear();
+            }
+        }
         Engine.Clear();
         PlayerPrefs.DeleteAll();
         Random.InitState(1);
@@ -18,7 +23,23 @@ public abstract class SceneTest {
         if (parent != null) {
             g.transform.parent = parent.transform;
         }
-        return g.AddComponent<T>();
+        return g.GetComponent<T>() ?? g.AddComponent<T>();
+    }
+
+    // Sends each message to the object's OnMsg, as a scene's actions would.
+    protected static void Say(Component target, params string[] messages) {
+        foreach (string msg in messages) {
+            target.SendMessage("OnMsg", msg);
+        }
+    }
+
+    // The active objects of that name, each hidden once found.
+    protected static List<T> FindAll<T>(string name) {
+        List<T> found = new List<T>();
+        for (GameObject g; (g = GameObject.Find(name)) != null; g.SetActive(false)) {
+            found.Add(g.GetComponent<T>());
+        }
+        return found;
     }
 
     protected static void Steps(int frames) {

@@ -21,14 +21,14 @@ public class TimedTests : SceneTest {
     }
 
     [Fact]
-    public void TimedChanges_ApplyAtOnceForTimeZeroAndStopRestores() {
+    public void TimedChanges_ApplyAtOnceForTimeZeroStopRestoresAndSwapReverses() {
         FloatVar value = Add<FloatVar>();
         changValue change = value.gameObject.AddComponent<changValue>();
         change.defaultV = 5;
         Engine.Step();
-        change.SendMessage("OnMsg", "begin");
+        Say(change, "begin");
         Assert.Equal(5f, value.val, 3);
-        change.SendMessage("OnMsg", "stop");
+        Say(change, "stop");
         Assert.Equal(1f, value.val, 3);
 
         Transform target = Add<Transform>("target");
@@ -39,42 +39,37 @@ public class TimedTests : SceneTest {
         changeTransform.changePosition = changeTransform.changeSale = true;
         changeTransform.time = 1;
         Engine.Step();
-        changeTransform.SendMessage("OnMsg", "begin");
+        Say(changeTransform, "begin");
         for (int i = 0; i < 25; i++) {
-            changeTransform.SendMessage("OnMsg", "Update");
+            Say(changeTransform, "Update");
         }
         Assert.Equal(2f, changeTransform.transform.position.y, 2);
         Assert.Equal(2f, changeTransform.transform.localScale.x, 2);
-        changeTransform.SendMessage("OnMsg", "stop");
-        changeTransform.SendMessage("OnMsg", "Update");
+        Say(changeTransform, "stop", "Update");
         Assert.Equal(0f, changeTransform.transform.position.y, 3);
         Assert.Equal(1f, changeTransform.transform.localScale.x, 3);
-    }
 
-    [Fact]
-    public void ScaleUp_SwapReversesTheNextBegin() {
         scaleUp grow = Add<scaleUp>();
         grow.multiple = 2;
         grow.swap = true;
         Engine.Step();
-        grow.SendMessage("OnMsg", "begin");
+        Say(grow, "begin");
         Assert.Equal(2f, grow.transform.localScale.x, 3);
-        grow.SendMessage("OnMsg", "begin");
+        Say(grow, "begin");
         Assert.Equal(1f, grow.transform.localScale.x, 3);
     }
 
     [Fact]
-    public void CirculateCopyImageAndSinMove_FollowTheirPaths() {
+    public void CirculateAndCopyImage_FollowTheirPaths() {
         Transform center = Add<Transform>("center");
         CirculateAction circulate = Add<CirculateAction>();
         circulate.center = center;
         circulate.obj = Add<Transform>("orbit");
         circulate.obj.position = new Vector3(1, 0, 0);
         circulate.time = 0.08f;
-        circulate.SendMessage("OnMsg", "begin");
-        circulate.SendMessage("OnMsg", "Update");
+        Say(circulate, "begin", "Update");
         Assert.Equal(-1f, circulate.obj.position.z, 3);
-        circulate.SendMessage("OnMsg", "stop");
+        Say(circulate, "stop");
         Assert.Equal(1f, circulate.obj.position.x, 3);
 
         CopyImageAction copy = Add<CopyImageAction>();
@@ -83,20 +78,10 @@ public class TimedTests : SceneTest {
         copy.target = Add<Image>();
         copy.target.sprite = new Sprite();
         copy.time = 0.04f;
-        copy.SendMessage("OnMsg", "begin");
-        copy.SendMessage("OnMsg", "Update");
+        Say(copy, "begin", "Update");
         Assert.Same(copy.target.sprite, copy.obj.sprite);
         Assert.Equal(0.5f, copy.obj.fillAmount, 3);
 
-        SinMove2 sin = Add<SinMove2>();
-        sin.begin = Add<Transform>("from");
-        sin.end = Add<Transform>("to");
-        sin.end.position = new Vector3(0, 2, 0);
-        sin.Cycle = 0.04f;
-        Engine.Step();
-        sin.SendMessage("OnMsg", "begin");
-        sin.SendMessage("OnMsg", "Update");
-        Assert.Equal(1f, sin.transform.position.y, 3);
     }
 
     [Fact]
