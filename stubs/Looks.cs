@@ -26,7 +26,7 @@ namespace UnityEngine {
             values = new Dictionary<string, float>();
         }
 
-        public Material(Material source) {
+        internal Material(Material source) {
             values = new Dictionary<string, float>(source.values);
             color = source.color;
             mainTexture = source.mainTexture;
@@ -96,8 +96,8 @@ namespace UnityEngine {
     }
 
     public class AnimationState {
-        public string name;
-        public AnimationClip clip;
+        internal string name;
+        internal AnimationClip clip;
         public float speed = 1;
     }
 
@@ -156,7 +156,7 @@ namespace UnityEngine {
     }
 
     public class Camera : Component {
-        public float fieldOfView = 60;
+        const float fieldOfView = 60;
 
         // The first active camera.
         public static Camera main => Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);

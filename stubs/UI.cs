@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace UnityEngine.UI {
     public class Text : MonoBehaviour {
-        public string text = string.Empty;
+        public string text { get; set; } = string.Empty;
         public Color color = Color.black;
     }
 
