@@ -101,13 +101,7 @@ namespace UnityEngine {
 
         // The object and its active descendants.
         public T[] GetComponentsInChildren<T>() {
-            List<T> found = new List<T>(GetComponents<T>());
-            foreach (Transform child in transform.children) {
-                if (child.gameObject.activeSelf) {
-                    found.AddRange(child.gameObject.GetComponentsInChildren<T>());
-                }
-            }
-            return found.ToArray();
+            return ActiveTree().SelectMany(g => g.GetComponents<T>()).ToArray();
         }
 
         public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) {

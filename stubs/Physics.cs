@@ -46,7 +46,7 @@ namespace UnityEngine {
     public static class Physics {
         static readonly HashSet<(BoxCollider, BoxCollider)> contacts = new HashSet<(BoxCollider, BoxCollider)>();
 
-        static IEnumerable<BoxCollider> Colliders() {
+        static List<BoxCollider> Colliders() {
             return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).ToList();
         }
 
@@ -86,7 +86,7 @@ namespace UnityEngine {
 
         // Gravity, drag, motion, resting on what a body comes down onto, then OnCollisionEnter once per new contact.
         internal static void Simulate(float step) {
-            List<BoxCollider> colliders = Colliders().ToList();
+            List<BoxCollider> colliders = Colliders();
             List<Rigidbody> bodies = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList();
             foreach (Rigidbody body in bodies) {
                 if (body.useGravity) {
