@@ -1,4 +1,4 @@
-// Stand-in for Unity (UnityEngine): the host's frame loop, messages sent by name, and Instantiate's copying.
+// Stand-in for Unity (UnityEngine): the host's frame loop, messages sent by name to active objects, and Instantiate's copying.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -87,7 +87,7 @@ namespace UnityEngine {
 
         internal static void Send(IEnumerable<GameObject> targets, string name, object value, SendMessageOptions options) {
             bool received = false;
-            foreach (GameObject g in targets.ToList()) {
+            foreach (GameObject g in targets.ToList().Where(g => g.activeInHierarchy)) {
                 foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) {
                     received |= Call(b, name, value);
                 }

@@ -84,7 +84,7 @@ namespace UnityEngine {
             return axis == 0 ? v.x : axis == 1 ? v.y : v.z;
         }
 
-        // Gravity, drag, motion, resting on what a body comes down onto, then OnCollisionEnter once per new contact.
+        // Gravity, drag, motion, resting on what a body comes down onto or has sunk into from above, then OnCollisionEnter once per new contact.
         internal static void Simulate(float step) {
             List<BoxCollider> colliders = Colliders();
             List<Rigidbody> bodies = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList();
@@ -101,7 +101,11 @@ namespace UnityEngine {
                 }
                 foreach (BoxCollider other in colliders.Where(c => c.gameObject != body.gameObject)) {
                     bool over = own.Min.x < other.Max.x && other.Min.x < own.Max.x && own.Min.z < other.Max.z && other.Min.z < own.Max.z;
-                    if (over && bottom >= other.Max.y - 1e-3f && own.Min.y < other.Max.y) {
+                    // A box sunk into the top by less than it overlaps sideways is pushed back out upward.
+                    float sunk = other.Max.y - own.Min.y;
+                    bool shallow = sunk < Math.Min(own.Max.x, other.Max.x) - Math.Max(own.Min.x, other.Min.x)
+                        && sunk < Math.Min(own.Max.z, other.Max.z) - Math.Max(own.Min.z, other.Min.z);
+                    if (over && (bottom >= other.Max.y - 1e-3f || shallow) && sunk > 0) {
                         body.transform.position += new Vector3(0, other.Max.y - own.Min.y, 0);
                         body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
                     }

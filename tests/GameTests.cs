@@ -144,6 +144,9 @@ public class GameTests : SceneTest {
         Assert.Equal(2f, a.GetComponent<Rigidbody>().mass);
         Assert.Equal(Mathf.Pow(2, 1 / 3f), a.transform.localScale.x, 4);
         Assert.Equal("kill", aGot.got[1]);
+        Steps(60);
+        Assert.True(a.alive && a.gameObject.layer == 11);
+        Assert.Equal(Mathf.Pow(2, 1 / 3f) / 2, a.transform.position.y, 3);
     }
 
     [Fact]
