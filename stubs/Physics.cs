@@ -106,7 +106,7 @@ namespace UnityEngine {
                     bool shallow = sunk < Math.Min(own.Max.x, other.Max.x) - Math.Max(own.Min.x, other.Min.x)
                         && sunk < Math.Min(own.Max.z, other.Max.z) - Math.Max(own.Min.z, other.Min.z);
                     if (over && (bottom >= other.Max.y - 1e-3f || shallow) && sunk > 0) {
-                        body.transform.position += new Vector3(0, other.Max.y - own.Min.y, 0);
+                        body.transform.position += new Vector3(0, sunk, 0);
                         body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
                     }
                 }

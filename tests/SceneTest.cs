@@ -19,10 +19,7 @@ public abstract class SceneTest {
     }
 
     protected static T Add<T>(string name = "object", GameObject parent = null) where T : Component {
-        GameObject g = new GameObject(name);
-        if (parent != null) {
-            g.transform.parent = parent.transform;
-        }
+        GameObject g = Arena.Make(name, parent);
         return g.GetComponent<T>() ?? g.AddComponent<T>();
     }
 
