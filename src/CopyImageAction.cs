@@ -14,16 +14,16 @@ public class CopyImageAction : SetTimerAction
 	private Sprite sprite;
 
 	public override void OnMsg (string msg) {
-		base.OnMsg (msg);
-
 		if (canDoAction (msg)) {
-			obj.sprite = sprite = target.sprite;
+			sprite = obj.sprite;
+			obj.sprite = target.sprite;
 			fillAmount = obj.fillAmount;
 		}
 		if (msg.Equals(StopAction)) {
 			obj.fillAmount = fillAmount;
-			target.sprite = sprite;
+			obj.sprite = sprite;
 		}
+		base.OnMsg (msg);
 	}
 
 

@@ -287,6 +287,8 @@ public abstract class TimeRelateAction : ActionBase {
             if (countDown==0) {
                 DoUpdate();
                 enableTimer = false;
+                OnTimeOut();
+                gameObject.SendMessage("OnMsg", FinishMsg, SendMessageOptions.DontRequireReceiver);
             }
         } else if (msg.Equals(StopAction)) {
             enableTimer = false;
@@ -479,7 +481,7 @@ public class CustomTimeSquence : ActionBase {
                 return;
             }
             time += Time.deltaTime;
-            while (lastTime + Times[index % Times.Count] < time) {
+            while (index < Times.Count * loopTime && lastTime + Times[index % Times.Count] < time) {
                 lastTime += Times[index % Times.Count];
                 index++;
                 if (index <= Times.Count * loopTime) {

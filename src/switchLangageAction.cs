@@ -16,6 +16,7 @@ public class switchLangageAction :ActionBase
 			} else {
 				PlayerPrefs.SetString ("language", "chinese");
 			}
+			this.gameObject.SendMessage("OnMsg",this.FinishMsg,SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

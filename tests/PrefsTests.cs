@@ -14,9 +14,12 @@ public class PrefsTests : SceneTest {
         title.text = "开始";
         title.gameObject.AddComponent<AutoTextAction>();
         switchLangageAction language = Add<switchLangageAction>();
+        language.FinishMsg = "switched";
+        Recorder heard = language.gameObject.AddComponent<Recorder>();
         Engine.Step();
         Assert.Equal("开始", title.text);
         Say(language, "begin", "begin");
+        Assert.Contains("switched", heard.got);
         Engine.Step();
         Assert.Equal("english", PlayerPrefs.GetString("language"));
         Assert.Equal("Start game", title.text);

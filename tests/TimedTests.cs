@@ -25,9 +25,12 @@ public class TimedTests : SceneTest {
         FloatVar value = Add<FloatVar>();
         changValue change = value.gameObject.AddComponent<changValue>();
         change.defaultV = 5;
+        change.FinishMsg = "done";
+        Recorder log = value.gameObject.AddComponent<Recorder>();
         Engine.Step();
         Say(change, "begin");
         Assert.Equal(5f, value.val, 3);
+        Assert.Contains("done", log.got);
         Say(change, "stop");
         Assert.Equal(1f, value.val, 3);
 
@@ -81,7 +84,8 @@ public class TimedTests : SceneTest {
         Say(copy, "begin", "Update");
         Assert.Same(copy.target.sprite, copy.obj.sprite);
         Assert.Equal(0.5f, copy.obj.fillAmount, 3);
-
+        Say(copy, "stop");
+        Assert.Null(copy.obj.sprite);
     }
 
     [Fact]
@@ -119,5 +123,8 @@ public class TimedTests : SceneTest {
         Assert.Single(log.got, "done");
         Assert.True(first.activeSelf);
         Assert.Same(gif.sprites[0], frame.sprite);
+        sequence.Times = new List<float> { 0, 0 };
+        Say(sequence, "begin", "Update");
+        Assert.Equal(2, log.got.FindAll("done".Equals).Count);
     }
 }
