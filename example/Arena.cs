@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 // The objects an arena scene holds, with what the scene sets on them.
 public class Arena {
-    public @global Global;
+    public global Global;
     public Player Player;
     public GameObject Board;
     public GameObject GameOver;
@@ -31,8 +31,8 @@ public class Arena {
         return g;
     }
 
-    public static @global MakeGlobal(GameObject npc) {
-        @global settings = Make("global").AddComponent<@global>();
+    public static global MakeGlobal(GameObject npc) {
+        global settings = Make("global").AddComponent<global>();
         settings.level = 1;
         settings.npc = npc;
         settings.bumperForce = 300;

@@ -45,8 +45,8 @@ public class Character : MonoBehaviour {
     static Action af;
     protected virtual void Start()
     {
-        if (!@global.instance.clears.ContainsKey("Character")) {
-            @global.instance.clears["Character"] = () => Characters.Clear();
+        if (!global.instance.clears.ContainsKey("Character")) {
+            global.instance.clears["Character"] = () => Characters.Clear();
         }
         Characters.Add(this);
         targetDirection = direction = new Vector2(transform.forward.x, transform.forward.z);
@@ -96,7 +96,7 @@ public class Character : MonoBehaviour {
         if (diffDirection < -Mathf.PI) {
             diffDirection = 2 * Mathf.PI + diffDirection;
         }
-        float range = @global.instance.turnSpeed * Time.deltaTime;
+        float range = global.instance.turnSpeed * Time.deltaTime;
         if (Mathf.Abs(diffDirection) > range) {
             diffDirection = Mathf.Sign(diffDirection) * range;
         }
@@ -106,19 +106,19 @@ public class Character : MonoBehaviour {
         transform.rotation = Quaternion.Euler(0, -oldDirection * 180 / Mathf.PI+90, 0);
 
         Vector3 v = GetComponent<Rigidbody>().velocity;
-        if (v.magnitude > @global.instance.maxSpeed) {
-            GetComponent<Rigidbody>().velocity = v.normalized * @global.instance.maxSpeed;
+        if (v.magnitude > global.instance.maxSpeed) {
+            GetComponent<Rigidbody>().velocity = v.normalized * global.instance.maxSpeed;
 
         }
 
-        float realWalkSpeed = @global.instance.walkSpeed;
+        float realWalkSpeed = global.instance.walkSpeed;
 
         if (GetComponent<Player>() != null) {
-            realWalkSpeed = @global.instance.playerSpeed;
+            realWalkSpeed = global.instance.playerSpeed;
         }
 
         if (v.magnitude <= realWalkSpeed) {
-            GetComponent<Rigidbody>().AddForce(new Vector3(this.direction.x, 0, this.direction.y) * @global.instance.force * GetComponent<Rigidbody>().mass);
+            GetComponent<Rigidbody>().AddForce(new Vector3(this.direction.x, 0, this.direction.y) * global.instance.force * GetComponent<Rigidbody>().mass);
         }
 
 
@@ -187,9 +187,9 @@ public class Character : MonoBehaviour {
 
 
             float f = Mathf.Pow(GetComponent<Rigidbody>().mass * e.GetComponent<Rigidbody>().mass, 0.5f);
-            GetComponent<Rigidbody>().AddForce((dir) * @global.instance.bumperForce * f);
+            GetComponent<Rigidbody>().AddForce((dir) * global.instance.bumperForce * f);
             if (bumpingCooldown <= 0 && e.bumpingCooldown < 0 && Vector3.Dot(dir, e.transform.forward) > 0.3f && Vector3.Dot(dir, transform.forward) > 0.5f) {
-                GetComponent<Rigidbody>().AddForce(new Vector3(transform.forward.x,0, transform.forward.z) * @global.instance.attackForce * f);
+                GetComponent<Rigidbody>().AddForce(new Vector3(transform.forward.x,0, transform.forward.z) * global.instance.attackForce * f);
                 e.bumpingCooldown = 0.2f;
                 if (ps != null) {
                     ps.Play();

@@ -8,12 +8,12 @@ public class NavigatePoint : MonoBehaviour {
     // Start is called before the first frame update
     void Start()
     {
-        if (!@global.instance.clears.ContainsKey("Navigate")) {
-            @global.instance.clears["Navigate"] = () => NavigatePoints.Clear();
+        if (!global.instance.clears.ContainsKey("Navigate")) {
+            global.instance.clears["Navigate"] = () => NavigatePoints.Clear();
         }
         NavigatePoints.Add(this);
 
-        if (!@global.instance.displayNavigatePoint) {
+        if (!global.instance.displayNavigatePoint) {
             GetComponent<Renderer>().enabled = false;
         }
 

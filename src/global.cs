@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class @global : MonoBehaviour {
+public class global : MonoBehaviour {
 
     public int level;
     public GameObject npc;
 
-    public static @global instance;
+    public static global instance;
 
 
     public float walkSpeed =1.5f;

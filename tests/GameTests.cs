@@ -23,7 +23,7 @@ public class GameTests : SceneTest {
     public void J1_ArenaStart() {
         GameObject npc = Prefab("npc");
         MakeCharacter<NPC>(npc);
-        @global settings = MakeGlobal(npc);
+        global settings = MakeGlobal(npc);
         settings.spawnNum = 2;
         MakeGround(3);
         MakeCamera();
@@ -181,7 +181,7 @@ public class GameTests : SceneTest {
 
     [Fact]
     public void J7_MatchEnd() {
-        @global settings = MakeGlobal(null);
+        global settings = MakeGlobal(null);
         MakeGround(3);
         Player player = MakePlayer(0);
         Recorder said = player.gameObject.AddComponent<Recorder>();

@@ -8,8 +8,8 @@ using Xunit;
 // Each test starts as after a scene load: registries cleared, an empty scene, empty preferences and a fixed random seed.
 public abstract class SceneTest {
     protected SceneTest() {
-        if (@global.instance != null) {
-            foreach (System.Action clear in @global.instance.clears.Values) {
+        if (global.instance != null) {
+            foreach (System.Action clear in global.instance.clears.Values) {
                 clear();
             }
         }
