@@ -42,7 +42,6 @@ public class Character : MonoBehaviour {
         return UnityEngine.Random.Range(0,5);
     }
 
-    static Action af;
     protected virtual void Start()
     {
         if (!global.instance.clears.ContainsKey("Character")) {
@@ -122,7 +121,6 @@ public class Character : MonoBehaviour {
         }
 
 
-        Vector3 r = transform.rotation.eulerAngles;
 
 
         if (transform.position.y < -1 && alive) {
@@ -157,8 +155,7 @@ public class Character : MonoBehaviour {
         gameObject.SetActive(false);
         if (bumper != null) {
             if (bumper.alive && bumperValid>0) {
-                bumper.transform.localScale *= Mathf.Pow(bumper.scale + 1, 0.33333334f)/ Mathf.Pow(bumper.scale, 0.33333334f);
-                Mathf.Pow(bumper.scale, 0.33333334f);
+                bumper.transform.localScale *= Mathf.Pow(bumper.scale + 1, 1 / 3f)/ Mathf.Pow(bumper.scale, 1 / 3f);
                 bumper.GetComponent<Rigidbody>().mass *= (bumper.scale + 1) / bumper.scale;
                 bumper.scale++;
                 bumper.SendMessage("OnMsg", "kill", SendMessageOptions.DontRequireReceiver);

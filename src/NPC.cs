@@ -219,13 +219,12 @@ public class NPC : Character {
         // GameObject.Find sees only active objects, so labels vanish once the end screen's rank
         // text is shown.
         if(GameObject.Find("nRank")!=null) return;
-        Vector3 globalStart = new Vector3(transform.position.x, transform.position.y, transform.position.z);
         // 70 px above the body. GUI y runs top-down, so it is flipped from screen space.
-        Vector2 screenPoint = Camera.main.WorldToScreenPoint(globalStart) + new Vector3(0, 70f, 0);
+        Vector2 screenPoint = Camera.main.WorldToScreenPoint(transform.position) + new Vector3(0, 70f, 0);
         screenPoint = new Vector2(screenPoint.x, Screen.height - screenPoint.y);
         Vector2 sz = GUI.skin.label.CalcSize(new GUIContent(showName));
         GUI.color = Color.white;
-        GUI.skin.label.fontSize = (int)30;
+        GUI.skin.label.fontSize = 30;
         GUI.Label(new Rect(screenPoint.x - sz.x / 2, screenPoint.y - sz.y, sz.x, sz.y), showName);
     }
     /// <summary>

@@ -4,7 +4,6 @@ using UnityEngine;
 
 public class NavigatePoint : MonoBehaviour {
     public static List<NavigatePoint> NavigatePoints = new List<NavigatePoint>();
-    static Action ah;
     // Start is called before the first frame update
     void Start()
     {

@@ -23,7 +23,7 @@ public class SpawnPoint : MonoBehaviour {
                     SpawnPoints.Remove(sp);
                     float Range = global.instance.spawnRange;
                     // Each NPC is offset by up to ±spawnRange on x and z.
-                    var ai = Instantiate(global.instance.npc, sp.transform.position + new Vector3(Random.Range(-Range, Range), 0, Random.Range(-Range, Range)), sp.transform.rotation);
+                    Instantiate(global.instance.npc, sp.transform.position + new Vector3(Random.Range(-Range, Range), 0, Random.Range(-Range, Range)), sp.transform.rotation);
                 }
             };
         }

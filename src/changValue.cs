@@ -35,7 +35,7 @@ public class changValue : SetTimerAction
 	/// </summary>
 	protected override void DoUpdate() {
 		float f = 0.0000001f;
-		this.left.setVal(this.origin * (countDown / (this.time+f)) + ((bool)this.right?this.right.getVal():this.defaultV) *((time - countDown+f) /(time+f)));
+		this.left.setVal(this.origin * (countDown / (this.time+f)) + (this.right?this.right.getVal():this.defaultV) *((time - countDown+f) /(time+f)));
 	}
 
 }
