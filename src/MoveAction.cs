@@ -5,7 +5,7 @@ public class MoveAction :SetTimerAction
 {
 
 	public Transform obj;
-	private Vector3 oringin;
+	private Vector3 origin;
 	public Vector3 Target;
 
 	/// <summary>
@@ -25,9 +25,9 @@ public class MoveAction :SetTimerAction
 	public override void OnMsg (string msg) {
 		if (canDoAction (msg)) {
 			if (local) {
-				this.oringin = this.obj.localPosition;
+				this.origin = this.obj.localPosition;
 			} else {
-				this.oringin = this.obj.position;
+				this.origin = this.obj.position;
 			}
 		}
 		base.OnMsg (msg);
@@ -40,9 +40,9 @@ public class MoveAction :SetTimerAction
 		if (local) {
 			// Straight path from the start captured at begin to Target, e.g. halfway through time
 			// the object is at the midpoint.
-			this.obj.localPosition=this.oringin * (countDown / (this.time+f)) + this.Target * ((time - countDown+f) /(time+f));
+			this.obj.localPosition=this.origin * (countDown / (this.time+f)) + this.Target * ((time - countDown+f) /(time+f));
 		} else {
-			this.obj.position=this.oringin * (countDown / (this.time+f)) + this.Target * ((time - countDown+f) /(time+f));
+			this.obj.position=this.origin * (countDown / (this.time+f)) + this.Target * ((time - countDown+f) /(time+f));
 		}
 	}
 

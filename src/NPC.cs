@@ -62,25 +62,25 @@ public class NPC : Character {
         if (velocity.magnitude < global.instance.walkSpeed*1.3f) {
             if (enemy == null && navigatePoint == null) {
                 pointsTochoose.Clear();
-                Character enemy2 = null;
+                Character prey = null;
                 float enemyDist = 1000000;
                 foreach (var element in Characters) {
                     if (element != this && element.alive && !element.fall) {
                         float dist = (element.transform.position - transform.position).magnitude;
                         if (dist < global.instance.roi) {
-                            Vector3 arround2 = (element.transform.position - transform.position).normalized;
+                            Vector3 side = (element.transform.position - transform.position).normalized;
                             // Horizontal perpendicular of width scale^(1/3)/4; scale 8 gives an
                             // offset of 0.5. The rays on both sides test a body-wide corridor.
-                            arround2 = new Vector3(-arround2.z, arround2.y, arround2.x) * Mathf.Pow(this.scale, 1 / 3f) / 4;
+                            side = new Vector3(-side.z, side.y, side.x) * Mathf.Pow(this.scale, 1 / 3f) / 4;
 
-                            if (!Physics.Raycast(transform.position + arround2, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
-                                if (!Physics.Raycast(transform.position - arround2, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
+                            if (!Physics.Raycast(transform.position + side, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
+                                if (!Physics.Raycast(transform.position - side, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
                                     pointsTochoose.Add(element.gameObject);
                                     // Only strictly smaller characters qualify as prey; the
                                     // nearest one wins.
                                     if (element.scale < scale) {
                                         if (dist < enemyDist) {
-                                            enemy2 = element;
+                                            prey = element;
                                             enemyDist = dist;
 
                                         }
@@ -94,8 +94,8 @@ public class NPC : Character {
                 if (enemy == null) {
                     // About 70% of the time the nearest smaller rival is chased; otherwise any
                     // visible character may be picked.
-                    if (enemy2 != null && Random.Range(0f, 1f) > 0.3f) {
-                        enemy = enemy2.gameObject;
+                    if (prey != null && Random.Range(0f, 1f) > 0.3f) {
+                        enemy = prey.gameObject;
                     }
                     else {
                         if (pointsTochoose.Count > 0) {
@@ -128,11 +128,11 @@ public class NPC : Character {
                         if (element != navigatePoint) {
                             if ((element.transform.position - transform.position).magnitude < global.instance.navigateDistance) {
 
-                                Vector3 arround2 = (element.transform.position - transform.position).normalized;
-                                arround2 = new Vector3(-arround2.z, arround2.y, arround2.x) * Mathf.Pow(this.scale, 1 / 3f) / 4;
+                                Vector3 side = (element.transform.position - transform.position).normalized;
+                                side = new Vector3(-side.z, side.y, side.x) * Mathf.Pow(this.scale, 1 / 3f) / 4;
 
-                                if (!Physics.Raycast(transform.position + arround2, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
-                                    if (!Physics.Raycast(transform.position - arround2, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
+                                if (!Physics.Raycast(transform.position + side, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
+                                    if (!Physics.Raycast(transform.position - side, (element.transform.position - transform.position).normalized, (element.transform.position - transform.position).magnitude, 1 << 9)) {
                                         // The waypoint is kept only if layer 10 lies within 10
                                         // units below it; the length of the direction vector does
                                         // not matter.
@@ -156,8 +156,8 @@ public class NPC : Character {
                     // Once within reachDistance the waypoint is cleared, so a new one is chosen on
                     // the next tick.
                     if ((navigatePoint.transform.position - transform.position).magnitude > global.instance.reachDistance) {
-                        Vector3 arround = (navigatePoint.transform.position - transform.position);
-                        targetDirection = new Vector2(arround.x, arround.z);
+                        Vector3 toPoint = (navigatePoint.transform.position - transform.position);
+                        targetDirection = new Vector2(toPoint.x, toPoint.z);
 
                     }
                     else {

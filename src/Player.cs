@@ -34,18 +34,18 @@ public class Player : Character {
         // three are gold and the player is green.
         for (int i = 12; i < billbordUI.transform.childCount; i++) {
 
-            Transform tall = billbordUI.transform.GetChild(i);
+            Transform row = billbordUI.transform.GetChild(i);
 
             if (i - 12 < Characters.Count) {
-                tall.GetComponent<UnityEngine.UI.Text>().text = Characters[i - 12].showName;
+                row.GetComponent<UnityEngine.UI.Text>().text = Characters[i - 12].showName;
                 if (i - 12 < 3) { 
-                    tall.GetComponent<UnityEngine.UI.Text>().color = new Color(255/255.0f,0.75f,0/255.0f); }
+                    row.GetComponent<UnityEngine.UI.Text>().color = new Color(255/255.0f,0.75f,0/255.0f); }
                 else
                 {
-                    tall.GetComponent<UnityEngine.UI.Text>().color = new Color(0.5f,0.5f,0.5f);
+                    row.GetComponent<UnityEngine.UI.Text>().color = new Color(0.5f,0.5f,0.5f);
                 }
                 if (Characters[i - 12] == this) {
-                    tall.GetComponent<UnityEngine.UI.Text>().color = new Color(0, 1, 0);
+                    row.GetComponent<UnityEngine.UI.Text>().color = new Color(0, 1, 0);
                 }
             }
         }

@@ -4,7 +4,7 @@ public class scaleUp : SetTimerAction
 {
 
 	public Transform obj;
-	private Vector3 oringin;
+	private Vector3 origin;
 	private Vector3 Target;
 	public float multiple=1;
 
@@ -18,10 +18,10 @@ public class scaleUp : SetTimerAction
 
 	public override void OnMsg (string msg) {
 		if (canDoAction (msg)) {
-			this.oringin = this.obj.localScale;
+			this.origin = this.obj.localScale;
 			// Target is the start scale times multiple, e.g. 2 doubles it. With swap, multiple is
 			// inverted so the next begin shrinks back.
-			this.Target = oringin * this.multiple;
+			this.Target = origin * this.multiple;
 			if (swap) {
 				multiple = 1.0f / multiple;
 			}
@@ -33,7 +33,7 @@ public class scaleUp : SetTimerAction
 
 	protected override void DoUpdate() {
 		float f = 0.0000001f;
-		this.obj.localScale=this.oringin * (countDown / (this.time+f)) + this.Target * ((time - countDown+f) /(time+f));
+		this.obj.localScale=this.origin * (countDown / (this.time+f)) + this.Target * ((time - countDown+f) /(time+f));
 	}
 
 }
