@@ -3,7 +3,7 @@ using Xunit;
 
 public class ConditionTests : SceneTest {
     [Fact]
-    public void J12_ConditionsAndValues() {
+    public void ConditionsAndValues() {
         FloatVar a = Add<FloatVar>();
         a.val = 6;
         FloatVar b = Add<FloatVar>();

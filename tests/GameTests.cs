@@ -20,7 +20,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J1_ArenaStart() {
+    public void ArenaStart() {
         GameObject npc = Prefab("npc");
         MakeCharacter<NPC>(npc);
         global settings = MakeGlobal(npc);
@@ -47,7 +47,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J2_Skin() {
+    public void Skin() {
         GameObject menu = new GameObject("menu");
         menu.AddComponent<changeSkin>();
         Recorder shown = menu.AddComponent<Recorder>();
@@ -74,7 +74,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J3_Steering() {
+    public void Steering() {
         Field();
         Player player = MakePlayer(0);
         Place(player.gameObject, 0, 0.5f, 0);
@@ -114,7 +114,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J4_Bumping() {
+    public void Bumping() {
         (Character a, Character b) = Pair();
         Recorder aGot = a.gameObject.AddComponent<Recorder>();
         Recorder bGot = b.gameObject.AddComponent<Recorder>();
@@ -131,7 +131,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J5_FallsAndKills() {
+    public void FallsAndKills() {
         (Character a, Character b) = Pair();
         Recorder aGot = a.gameObject.AddComponent<Recorder>();
         Steps(30);
@@ -150,7 +150,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J6_Ranking() {
+    public void Ranking() {
         Field();
         Player player = MakePlayer(5);
         Place(player.gameObject, -4, 0.5f, -4);
@@ -180,7 +180,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J7_MatchEnd() {
+    public void MatchEnd() {
         global settings = MakeGlobal(null);
         MakeGround(3);
         Player player = MakePlayer(0);
@@ -207,7 +207,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J8_Opponents() {
+    public void Opponents() {
         Field();
         NPC hunter = Fighter<NPC>("hunter", 0, 0);
         hunter.scale = 2;
@@ -253,7 +253,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J9_NameLabels() {
+    public void NameLabels() {
         Camera camera = Field();
         NPC npc = Fighter<NPC>("npc", 2, 1);
         Engine.Step();
@@ -273,7 +273,7 @@ public class GameTests : SceneTest {
     }
 
     [Fact]
-    public void J10_Scenery() {
+    public void Scenery() {
         GenerateGround ground = MakeGround(2);
         BrickFall brick = Make("brick").AddComponent<BrickFall>();
         brick.fallingTime = 0.1f;

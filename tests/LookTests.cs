@@ -4,7 +4,7 @@ using Xunit;
 
 public class LookTests : SceneTest {
     [Fact]
-    public void J15_ShowAndHide() {
+    public void ShowAndHide() {
         SetActiveAction hide = Add<SetActiveAction>("panel");
         GameObject item = new GameObject("item");
         item.transform.parent = hide.transform;
@@ -37,7 +37,7 @@ public class LookTests : SceneTest {
     }
 
     [Fact]
-    public void J16_AnimationAndSound() {
+    public void AnimationAndSound() {
         Animation animation = Add<Animation>("model");
         AnimationClip wave = new AnimationClip { name = "wave", length = 0.1f };
         animation.AddClip(wave, "wave");
@@ -73,7 +73,7 @@ public class LookTests : SceneTest {
     }
 
     [Fact]
-    public void J17_LooksAndText() {
+    public void LooksAndText() {
         Renderer renderer = Add<Renderer>("box");
         setColorAction color = renderer.gameObject.AddComponent<setColorAction>();
         color.c = Color.green;
@@ -121,11 +121,11 @@ public class LookTests : SceneTest {
         Assert.Same(skin, glow.mainTexture);
 
         changeShaderKeyWordAction keyword = Add<changeShaderKeyWordAction>();
-        keyword.keyword = "J17_FOG";
+        keyword.keyword = "FOG";
         Say(keyword, "begin");
-        Assert.True(Shader.IsKeywordEnabled("J17_FOG"));
+        Assert.True(Shader.IsKeywordEnabled("FOG"));
         Say(keyword, "begin");
-        Assert.False(Shader.IsKeywordEnabled("J17_FOG"));
+        Assert.False(Shader.IsKeywordEnabled("FOG"));
 
         TextMesh label = Add<TextMesh>("label");
         setTextAction text = Add<setTextAction>("text", label.gameObject);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class MessageTests : SceneTest {
     [Fact]
-    public void J11_Messages() {
+    public void Messages() {
         MessageDispatcher dispatcher = Add<MessageDispatcher>("dispatcher");
         Recorder receiver = Add<Recorder>("receiver");
         sendUnityMessageAction send = Add<sendUnityMessageAction>("Ping", dispatcher.gameObject);

@@ -8,7 +8,7 @@ using Xunit;
 
 public class PrefsTests : SceneTest {
     [Fact]
-    public void J18_LanguagePreferencesScenes() {
+    public void LanguagePreferencesScenes() {
         GameObject menu = new GameObject("Start game");
         Text title = Add<Text>("title", menu);
         title.text = "开始";
@@ -85,7 +85,7 @@ public class PrefsTests : SceneTest {
     }
 
     [Fact]
-    public void J19_SetAProperty() {
+    public void SetAProperty() {
         GameObject hud = new GameObject("hud");
         Text label = hud.AddComponent<Text>();
         FloatVar volume = hud.AddComponent<FloatVar>();
@@ -106,7 +106,7 @@ public class PrefsTests : SceneTest {
     }
 
     [Fact]
-    public void J20_TextBenchmark() {
+    public void TextBenchmark() {
         Benchmark03 tmp = Add<Benchmark03>();
         tmp.NumberOfNPC = 3;
         Engine.Step();

@@ -5,7 +5,7 @@ using Xunit;
 
 public class TimedTests : SceneTest {
     [Fact]
-    public void J13_TimedChanges() {
+    public void TimedChanges() {
         MoveAction move = Add<MoveAction>();
         move.AutoPlay = true;
         move.time = 0.1f;
@@ -89,7 +89,7 @@ public class TimedTests : SceneTest {
     }
 
     [Fact]
-    public void J14_Sequences() {
+    public void Sequences() {
         CustomTimeSquence sequence = Add<CustomTimeSquence>("sequence");
         sequence.AutoPlay = true;
         sequence.Times = new List<float> { 0.03f, 0.03f };
